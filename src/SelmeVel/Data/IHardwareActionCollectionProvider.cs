@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace SelmeVel.Data
+{
+    public interface IHardwareActionProvider
+    {
+        IEnumerable<HardwareAction> HardwareActions { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace SelmeVel.Data
+{
+    public interface IHardwareEventProvider
+    {
+        IEnumerable<HardwareEvent> HardwareEvents { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace SelmeVel.Data
+{
+    public interface IHardwareParameterProvider
+    {
+        IEnumerable<HardwareParameter> HardwareParameters { get; }
+    }
+}
