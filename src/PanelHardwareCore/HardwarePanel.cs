@@ -220,6 +220,7 @@ namespace SelmeVel
 
 						bcon.GridSize = _GRID_SIZE;
 						bcon.Location = bcon.Location.SnapGrid(_GRID_SIZE);
+						bcon.EditMode = this.EditMode;
 
 
 						bcon.RequestForeGround += new EventHandler(HardwareItem_RequestForeGround);
@@ -274,6 +275,7 @@ namespace SelmeVel
 			bcon.Location = loc;
 			this.Controls.Add(bcon);
 			bcon.GridSize = _GRID_SIZE;
+			bcon.EditMode = this.EditMode;
 			bcon.RequestForeGround += new EventHandler(HardwareItem_RequestForeGround);
 			bcon.RequestRemoval += new EventHandler(HardwareItem_RequestRemoval);
 			bcon.BringToFront();

@@ -159,14 +159,14 @@ namespace SelmeVel.Controls
 
         private void InitializeHardwareEventActionsParameters()
         {
-            _runPos = new HardwareAction(Text.hardwarecontrol_runpos, "d1e31e71-0da3-4f62-bfd8-e8ee22a46f74", RunPos);
-            _runNeg = new HardwareAction(Text.hardwarecontrol_runneg, "a3d7722c-6aa8-4793-a6b7-555b52ea76ba", RunNeg);
-            _stopRun = new HardwareAction(Text.hardwarecontrol_stop, "1fcb9531-5766-419e-a0d2-15c3410a37a6", StopRun);
+            _runPos = new HardwareAction(Lang.Text.hardwarecontrol_runpos, "d1e31e71-0da3-4f62-bfd8-e8ee22a46f74", RunPos);
+            _runNeg = new HardwareAction(Lang.Text.hardwarecontrol_runneg, "a3d7722c-6aa8-4793-a6b7-555b52ea76ba", RunNeg);
+            _stopRun = new HardwareAction(Lang.Text.hardwarecontrol_stop, "1fcb9531-5766-419e-a0d2-15c3410a37a6", StopRun);
         }
 
         void InitializeLang()
         {
-            lblStartStop.Text = Text.motorstartstoplogic_startstop + ":";
+            lblStartStop.Text = Lang.Text.motorstartstoplogic_startstop + ":";
         }
 
         void RunPos()

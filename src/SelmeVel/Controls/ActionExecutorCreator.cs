@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Ppb.GuiShared.Controls;
 using Ppb.Controls;
-using Ppb.ComponentModel;
 using SelmeVel.Data;
 using Ppb;
 

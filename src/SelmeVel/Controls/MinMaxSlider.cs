@@ -1,8 +1,8 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Talbero;
-using Talbero.Controls;
+using Ppb;
+using Ppb.Controls;
 
 namespace SelmeVel.Controls
 {
@@ -59,13 +59,13 @@ namespace SelmeVel.Controls
 
         #region PROPERTIES
 
-        [Talbero.Controls.Skinning.Skin]
+        [Ppb.Controls.Skinning.Skin]
         public Color BoxColor { get; set; }
 
-        [Talbero.Controls.Skinning.Skin]
+        [Ppb.Controls.Skinning.Skin]
         public Color RulerColor { get; set; }
 
-        [Talbero.Controls.Skinning.Skin]
+        [Ppb.Controls.Skinning.Skin]
         public int RulerHeight { get; set; }
 
         private decimal AbsMinVal

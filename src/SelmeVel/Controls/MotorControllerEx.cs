@@ -6,7 +6,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using GarviBexMiddleware.GarviBex;
-using Talbero.Controls;
+using Ppb.Controls;
 
 namespace SelmeVel.Controls
 {
@@ -267,12 +267,12 @@ namespace SelmeVel.Controls
 
         private void InitializeComponent()
         {
-            this.lblPosition = new Talbero.GuiShared.Controls.cLabel();
-            this.bdStartStopReq = new Talbero.Controls.BoolDisplay();
-            this.bdStarted = new Talbero.Controls.BoolDisplay();
-            this.bdEnableDisableReq = new Talbero.Controls.BoolDisplay();
-            this.bdEnabled = new Talbero.Controls.BoolDisplay();
-            this.bdHomed = new Talbero.Controls.BoolDisplay();
+            this.lblPosition = new Ppb.GuiShared.Controls.cLabel();
+            this.bdStartStopReq = new Ppb.Controls.BoolDisplay();
+            this.bdStarted = new Ppb.Controls.BoolDisplay();
+            this.bdEnableDisableReq = new Ppb.Controls.BoolDisplay();
+            this.bdEnabled = new Ppb.Controls.BoolDisplay();
+            this.bdHomed = new Ppb.Controls.BoolDisplay();
             this.pnlInfo.SuspendLayout();
             this.pnlHeader.SuspendLayout();
             this.SuspendLayout();
@@ -336,7 +336,7 @@ namespace SelmeVel.Controls
             this.bdStartStopReq.BorderColor = System.Drawing.Color.Black;
             this.bdStartStopReq.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.bdStartStopReq.DisplayChar = ' ';
-            this.bdStartStopReq.DisplayType = Talbero.Controls.BoolDisplay.eDisplayType.ON_OFF;
+            this.bdStartStopReq.DisplayType = Ppb.Controls.BoolDisplay.eDisplayType.ON_OFF;
             this.bdStartStopReq.DoubleBuffered = true;
             this.bdStartStopReq.Location = new System.Drawing.Point(6, 28);
             this.bdStartStopReq.Name = "bdStartStopReq";
@@ -354,7 +354,7 @@ namespace SelmeVel.Controls
             this.bdStarted.BorderColor = System.Drawing.Color.Black;
             this.bdStarted.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.bdStarted.DisplayChar = 'S';
-            this.bdStarted.DisplayType = Talbero.Controls.BoolDisplay.eDisplayType.ON_OFF;
+            this.bdStarted.DisplayType = Ppb.Controls.BoolDisplay.eDisplayType.ON_OFF;
             this.bdStarted.DoubleBuffered = true;
             this.bdStarted.Location = new System.Drawing.Point(10, 28);
             this.bdStarted.Name = "bdStarted";
@@ -372,7 +372,7 @@ namespace SelmeVel.Controls
             this.bdEnableDisableReq.BorderColor = System.Drawing.Color.Black;
             this.bdEnableDisableReq.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.bdEnableDisableReq.DisplayChar = ' ';
-            this.bdEnableDisableReq.DisplayType = Talbero.Controls.BoolDisplay.eDisplayType.ON_OFF;
+            this.bdEnableDisableReq.DisplayType = Ppb.Controls.BoolDisplay.eDisplayType.ON_OFF;
             this.bdEnableDisableReq.DoubleBuffered = true;
             this.bdEnableDisableReq.Location = new System.Drawing.Point(31, 28);
             this.bdEnableDisableReq.Name = "bdEnableDisableReq";
@@ -390,7 +390,7 @@ namespace SelmeVel.Controls
             this.bdEnabled.BorderColor = System.Drawing.Color.Black;
             this.bdEnabled.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.bdEnabled.DisplayChar = 'E';
-            this.bdEnabled.DisplayType = Talbero.Controls.BoolDisplay.eDisplayType.ON_OFF;
+            this.bdEnabled.DisplayType = Ppb.Controls.BoolDisplay.eDisplayType.ON_OFF;
             this.bdEnabled.DoubleBuffered = true;
             this.bdEnabled.Location = new System.Drawing.Point(35, 28);
             this.bdEnabled.Name = "bdEnabled";
@@ -408,7 +408,7 @@ namespace SelmeVel.Controls
             this.bdHomed.BorderColor = System.Drawing.Color.Black;
             this.bdHomed.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.bdHomed.DisplayChar = 'H';
-            this.bdHomed.DisplayType = Talbero.Controls.BoolDisplay.eDisplayType.ON_OFF;
+            this.bdHomed.DisplayType = Ppb.Controls.BoolDisplay.eDisplayType.ON_OFF;
             this.bdHomed.DoubleBuffered = true;
             this.bdHomed.Location = new System.Drawing.Point(56, 28);
             this.bdHomed.Name = "bdHomed";
@@ -431,14 +431,14 @@ namespace SelmeVel.Controls
 
         }
 
-        private Talbero.GuiShared.Controls.cLabel lblPosition;
+        private Ppb.GuiShared.Controls.cLabel lblPosition;
         private IContainer components;
 
-        private Talbero.Controls.BoolDisplay bdStartStopReq;
-        private Talbero.Controls.BoolDisplay bdStarted;
-        private Talbero.Controls.BoolDisplay bdEnableDisableReq;
-        private Talbero.Controls.BoolDisplay bdEnabled;
-        private Talbero.Controls.BoolDisplay bdHomed;
+        private Ppb.Controls.BoolDisplay bdStartStopReq;
+        private Ppb.Controls.BoolDisplay bdStarted;
+        private Ppb.Controls.BoolDisplay bdEnableDisableReq;
+        private Ppb.Controls.BoolDisplay bdEnabled;
+        private Ppb.Controls.BoolDisplay bdHomed;
 
         #endregion //COMPONENT_DESIGNER_GENERATED_CODE
     }

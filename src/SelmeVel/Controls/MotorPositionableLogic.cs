@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using SelmeVel.Controls;
-using GarviBexMiddleware;
+using GarviBex = GarviBexMiddleware.GarviBex;
 using Ppb;
 using SelmeVel.Lang;
 using SelmeVel.Data;
@@ -112,10 +112,14 @@ namespace SelmeVel.Controls
             if (_repeatMode)
             {
                 Motor.Stopped += Motor_Stopped;
+                _repeatStarted.Raise();
                 RepeatLogic();
             }
             else
+            {
                 Motor.Stopped -= Motor_Stopped;
+                _repeatStopped.Raise();
+            }
         }
 
         private void RepeatLogic()

@@ -15,13 +15,13 @@ namespace SelmeVel
 
         private void InitializeComponent()
         {
-            this.pnlMessage = new Talbero.Controls.pPanel();
-            this.pnlDetails = new Talbero.Controls.pPanel();
+            this.pnlMessage = new Ppb.Controls.pPanel();
+            this.pnlDetails = new Ppb.Controls.pPanel();
             this.txtErrorDetails = new System.Windows.Forms.TextBox();
-            this.btnDetails = new Talbero.Controls.pButton();
+            this.btnDetails = new Ppb.Controls.pButton();
             this.txtMessage = new System.Windows.Forms.TextBox();
-            this.pnlButtons = new Talbero.Controls.pPanel();
-            this.imgInfo = new Talbero.Controls.pImage();
+            this.pnlButtons = new Ppb.Controls.pPanel();
+            this.imgInfo = new Ppb.Controls.pImage();
             this.pnlMessage.SuspendLayout();
             this.pnlDetails.SuspendLayout();
             this.SuspendLayout();
@@ -142,12 +142,12 @@ namespace SelmeVel
 
         }
 
-        private Talbero.Controls.pPanel pnlMessage;
+        private Ppb.Controls.pPanel pnlMessage;
         private System.Windows.Forms.TextBox txtMessage;
-        private Talbero.Controls.pPanel pnlButtons;
-        private Talbero.Controls.pButton btnDetails;
-        private Talbero.Controls.pPanel pnlDetails;
+        private Ppb.Controls.pPanel pnlButtons;
+        private Ppb.Controls.pButton btnDetails;
+        private Ppb.Controls.pPanel pnlDetails;
         private System.Windows.Forms.TextBox txtErrorDetails;
-        private Talbero.Controls.pImage imgInfo;
+        private Ppb.Controls.pImage imgInfo;
     }
 }

@@ -2,13 +2,12 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
-using Talbero;
-using Talbero.Controls;
-using Talbero.Drawing;
+using Ppb;
+using Ppb.Controls;
+using Ppb.Drawing;
 using ch = System.Drawing.Color;
 using GarviBexMiddleware.GarviBex;
 using System.Resources;
-using SelmeVel.Properties;
 using SelmeVel.Lang;
 
 namespace SelmeVel
@@ -70,7 +69,7 @@ namespace SelmeVel
 
         private string _bufferedDetails = "";
         private string _title;
-        private Talbero.Drawing.Image _image;
+        private Ppb.Drawing.Image _image;
         private Color _transparentColor;
         private Color _buttonColor = ch.Red;
         private string _untranslated = "";
@@ -307,7 +306,7 @@ namespace SelmeVel
         private void FormatToRequest()
         {
             TransparentColor = Color.FromArgb(53, 153, 230);
-            Image = (Talbero.Drawing.Image)"SelmeVel.Resources.messagebox_info.png";
+            Image = (Ppb.Drawing.Image)"SelmeVel.Resources.messagebox_info.png";
             this.GradientToColor = Color.FromArgb(92, 162, 216);
             this.BackColor = Color.FromArgb(70, 110, 181);
             this.BorderColor = this._buttonColor = Color.FromArgb(71, 121, 189);
@@ -322,7 +321,7 @@ namespace SelmeVel
             {
                 case AlarmSeverity.Info:
                     TransparentColor = Color.FromArgb(53, 153, 230);
-                    Image = (Talbero.Drawing.Image)"SelmeVel.Resources.messagebox_info.png";
+                    Image = (Ppb.Drawing.Image)"SelmeVel.Resources.messagebox_info.png";
                     this.GradientToColor = Color.FromArgb(92, 162, 216);
                     this.BackColor = Color.FromArgb(70, 110, 181);
                     this.BorderColor = this._buttonColor = Color.FromArgb(71, 121, 189);
@@ -331,7 +330,7 @@ namespace SelmeVel
                     break;
                 case AlarmSeverity.Warning:
                     TransparentColor = Color.FromArgb(230, 170, 53);
-                    Image = (Talbero.Drawing.Image)"SelmeVel.Resources.messagebox_warning.png";
+                    Image = (Ppb.Drawing.Image)"SelmeVel.Resources.messagebox_warning.png";
                     this.BackColor = Color.FromArgb(239, 94, 36);
                     this.GradientToColor = Color.FromArgb(247, 143, 39);
                     this.BorderColor = this._buttonColor = Color.FromArgb(158, 38, 32);
@@ -342,7 +341,7 @@ namespace SelmeVel
                 case AlarmSeverity.Critical:
                 default:
                     TransparentColor = Color.FromArgb(230, 53, 53);
-                    Image = (Talbero.Drawing.Image)"SelmeVel.Resources.messagebox_critical.png";
+                    Image = (Ppb.Drawing.Image)"SelmeVel.Resources.messagebox_critical.png";
                     this.GradientToColor = Color.FromArgb(242, 107, 88);
                     this.BackColor = Color.FromArgb(224, 34, 40);
                     this.BorderColor = this._buttonColor = Color.FromArgb(153, 28, 31);
@@ -520,7 +519,7 @@ namespace SelmeVel
         }
 
 
-        public Talbero.Drawing.Image Image
+        public Ppb.Drawing.Image Image
         {
             get { return _image; }
             set
@@ -556,7 +555,7 @@ namespace SelmeVel
             base.OnPainting(e);
             Graphics g = e.Graphics;
             SizeF textSize = g.MeasureString(Title, Font);
-            g.DrawString(Title, Font, Talbero.Drawing.Cache.Brush(ForeColor), 90, 68 - (int)textSize.Height);
+            g.DrawString(Title, Font, Ppb.Drawing.Cache.Brush(ForeColor), 90, 68 - (int)textSize.Height);
 
             if (Image != null)
             {

@@ -9,7 +9,7 @@
 
     using System.Xml.XPath;
 
-    using LaPrirerixMiddleware.LaPrirerix;
+    using GarviBexMiddleware.GarviBex;
 
     using SelmeVel.Data;
     using SelmeVel.Lang;
@@ -37,10 +37,10 @@
             {
                 _setSpeed =
                     new HardwareAction(
-                        Text.hardwarecontrol_set + Text.hardwarecontrol_speed,
+                        Lang.Text.hardwarecontrol_set + Lang.Text.hardwarecontrol_speed,
                         "fc4c2bb8-a9d1-4149-9667-86b78d37c36f",
                         SetSpeed,
-                        new HardwareParameter(Text.hardwarecontrol_speed, "a4d4d488-2962-4608-8bbe-d1f8410bace7",
+                        new HardwareParameter(Lang.Text.hardwarecontrol_speed, "a4d4d488-2962-4608-8bbe-d1f8410bace7",
                           () => { return Motor.Speed; },
                           () => { return Motor.Motor.SpeedLimit.Min; },
                           () => { return Motor.Motor.SpeedLimit.Max; }));
@@ -57,7 +57,7 @@
 
             private void InitializeLang()
             {
-                valSpeed.Text = Text.hardwarecontrol_speed + ":";
+                valSpeed.Text = Lang.Text.hardwarecontrol_speed + ":";
             }
 
             private void RefreshValues()

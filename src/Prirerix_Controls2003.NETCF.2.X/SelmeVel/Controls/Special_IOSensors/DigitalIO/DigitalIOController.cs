@@ -5,14 +5,13 @@
 
     using Ppb.Controls;
     using Ppb.Drawing;
-    using Ppb.GuiShared.Forms;
 
     using System.Xml.XPath;
 
     using SelmeVel.Data;
     using SelmeVel.Lang;
 
-    using LaPrirerixMiddleware.LaPrirerix;
+    using GarviBexMiddleware.GarviBex;
 
     namespace SelmeVel.Controls
     {
@@ -115,11 +114,11 @@
 
             private void InitializeHardwareEventActionsParameters()
             {
-                _toggle = new HardwareEvent(this, Text.digitaliotogglelogic_toggle, "fe3f09af-9555-4181-a971-9a095bc349b4");
-                _turnOff = new HardwareEvent(this, Text.hardwarecontrol_turnoff, "abaaef71-d808-4cef-87b1-8d4d764a0dcd");
-                _turnOn = new HardwareEvent(this, Text.hardwarecontrol_turnon, "6888ee29-0e1f-4d3e-84ad-739e390db19d");
+                _toggle = new HardwareEvent(this, Lang.Text.digitaliotogglelogic_toggle, "fe3f09af-9555-4181-a971-9a095bc349b4");
+                _turnOff = new HardwareEvent(this, Lang.Text.hardwarecontrol_turnoff, "abaaef71-d808-4cef-87b1-8d4d764a0dcd");
+                _turnOn = new HardwareEvent(this, Lang.Text.hardwarecontrol_turnon, "6888ee29-0e1f-4d3e-84ad-739e390db19d");
                 _state = new HardwareParameter(
-                     Text.hardwarecontrol_state, "4eebb5cd-c84a-4331-a321-c3a103f4cb6f",
+                     Lang.Text.hardwarecontrol_state, "4eebb5cd-c84a-4331-a321-c3a103f4cb6f",
                      () => _sensor.Sensor.Active ? 1 : 0,
                      () => 0,
                      () => 1);
