@@ -46,6 +46,11 @@ namespace SelmeVel.Tests
             return ((IHardwareActionProvider)provider).HardwareActions.Single(x => Same(x.UserFriendlyName, name));
         }
 
+        public static HardwareParameter Parameter(object provider, string name)
+        {
+            return ((IHardwareParameterProvider)provider).HardwareParameters.Single(x => x.UserFriendlyName == name);
+        }
+
         private static bool Same(string a, string b)
         {
             return a.Replace(" ", "") == b.Replace(" ", "");

@@ -22,9 +22,14 @@ namespace SelmeVel.Tests
             Invoke(control, "OnClick", EventArgs.Empty);
         }
 
-        public static void MouseDown(Control control)
+        public static void MouseDown(Control control, int x = 1)
         {
-            Invoke(control, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+            Invoke(control, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, 1, 0));
+        }
+
+        public static void MouseUp(Control control, int x = 1)
+        {
+            Invoke(control, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, x, 1, 0));
         }
 
         private static void Invoke(Control control, string method, EventArgs e)
