@@ -24,6 +24,17 @@ namespace SelmeVel.Tests
                 Assert.True(m.Output.Active);
                 Assert.Equal(1, link.ExecuteCount);
                 Assert.True(Ui.Pump(() => !m.Output.Active));
+
+                Ui.Click(Ui.Get<Control>(link, "btnEdit"));
+                var editor = Application.OpenForms.Cast<Form>().SelectMany(f => Ui.All<ActionExecutorCreator>(f)).Single();
+                Machine.Choose(editor, "valAction", Machine.Action(output, "On"));
+                Ui.Click(Ui.Get<Control>(editor, "btnOk"));
+                Assert.Equal("On", link.Executor.UserFriendlyName);
+                m.Input.Active = true;
+                Assert.True(m.Output.Active);
+
+                Ui.Click(Ui.Get<Control>(link, "btnRemoveEnabled"));
+                Assert.Empty(Ui.All<HardwareActionExecutor>(output));
                 Assert.Empty(Application.OpenForms.Cast<Form>().SelectMany(f => Ui.All<ActionExecutorCreator>(f)));
             }
         }
@@ -66,6 +77,7 @@ namespace SelmeVel.Tests
                 Ui.MouseDown(enabled);
                 m.Axis.Enable();
                 Assert.False(m.Output.Active);
+                Assert.Equal("Fail", Ui.Get<object>(link, "_conditionState").ToString());
 
                 m.Axis.Speed = 60;
                 m.Axis.Enable();

@@ -22,7 +22,6 @@ namespace Ppb.Controls
     public enum VerticalAlign
     {
         Top,
-        Middle,
         Bottom,
     }
 

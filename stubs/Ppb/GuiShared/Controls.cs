@@ -16,8 +16,6 @@ namespace Ppb.GuiShared.Keyboard
 
     public enum eKeyboardStyles
     {
-        None,
-        Numeric,
         Full,
     }
 }
