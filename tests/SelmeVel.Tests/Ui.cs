@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
-using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using GarviBexMiddleware.GarviBex;
-using SelmeVel.Controls;
-using SelmeVel.Data;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using System.Xml.Serialization;
 using Ppb.Controls;
 using GarviBexMiddleware.GarviBex;
 using SelmeVel.Data;
