@@ -81,6 +81,10 @@ namespace SelmeVel.Tests
                 Assert.Contains(true, states);
                 Assert.Contains(false, states);
 
+                Ui.Click(Ui.Get<Control>(toggle, "btnToggle"));
+                var seen = new HashSet<bool>();
+                Assert.True(Ui.Pump(() => { seen.Add(m.Output.Active); return seen.Count == 2; }));
+
                 Machine.Action(output, "Repeat Off").FireAction();
                 int count = states.Count;
                 Ui.Pump(() => false, 200);
@@ -172,6 +176,11 @@ namespace SelmeVel.Tests
                 Ui.MouseDown(slider, slider.Width / 2);
                 Ui.MouseUp(slider, slider.Width / 2);
                 Assert.True(Ui.Pump(() => m.Axis.Position == 500));
+                slider.Min = 200;
+                Ui.MouseDown(slider, slider.Width / 2);
+                Ui.MouseUp(slider, slider.Width / 2);
+                Assert.True(Ui.Pump(() => m.Axis.Position == 600));
+                Assert.Equal(50m, Ui.Get<decimal>(slider, "_percentValue"));
 
                 Machine.Action(axis, "Run to position").FireAction(250);
                 Assert.True(Ui.Pump(() => m.Axis.Position == 250));

@@ -130,6 +130,13 @@ namespace SelmeVel.Tests
                 Assert.True(link.Active);
                 m.Input.Active = true;
                 Assert.True(m.Output.Active);
+
+                Ui.Click(Ui.Get<Control>(m.Controller<SensorControllerEx>(m.Input), "btnRemove"));
+                Ui.Click(Ui.Get<Control>(link, "btnRemoveEnabled"));
+                m.Output.Active = false;
+                m.Panel.AddAnyHardwareRange(m.Panel.AllHardware);
+                m.Input.Active = true;
+                Assert.False(m.Output.Active);
             }
         }
     }

@@ -389,6 +389,7 @@ namespace SelmeVel.Controls
                 _listner.Raised -= new EventHandler(_event_Raised);
 
             _owner.ControlPanel.ControlRemoved -= new Ppb.Controls.ControlEventHandler(ControlPanel_ControlRemoved);
+            _owner.ControlPanel.ControlAdded -= new Ppb.Controls.ControlEventHandler(ControlPanel_ControlAdded);
 
             _listner = null;
             _param = null;

@@ -54,7 +54,7 @@ namespace SelmeVel.Controls
 
         private void RefreshPercentWithValue()
         {
-            _percentValue = ((decimal)Value + AbsMinVal) / (Range) * 100;
+            _percentValue = Range == 0 ? 0 : ((decimal)Value - Min) / (Range) * 100;
         }
 
         #region PROPERTIES
@@ -75,7 +75,7 @@ namespace SelmeVel.Controls
 
         public decimal Range
         {
-            get { return (decimal) Math.Abs(Max) + AbsMinVal; }
+            get { return (decimal) Max - Min; }
         }
         #endregion //PROPERTIES
 
@@ -176,7 +176,7 @@ namespace SelmeVel.Controls
         private void RefreshValue()
         {
             _percentValue = Math.Min(Math.Max(((decimal)_lastMouseLoc.X / Width) * 100, 0), 100);
-            _value = (int)((_percentValue / 100) * Range - AbsMinVal);
+            _value = (int)((_percentValue / 100) * Range + Min);
             Invalidate();
         }
 

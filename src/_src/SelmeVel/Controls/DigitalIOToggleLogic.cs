@@ -102,6 +102,7 @@ namespace SelmeVel.Controls
                 _currTimerInput = input;
                 _timer.Interval = input.Value;
 
+                _timer.Tick -= _timer_Tick;
                 _timer.Tick += _timer_Tick;
             }
         }
