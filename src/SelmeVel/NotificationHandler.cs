@@ -421,7 +421,7 @@ namespace SelmeVel
     {
       if (_host.InvokeRequired)
       {
-        _host.Invoke(new Delegate1<MachineAlarm>(MachineAlarmReceived), ma);
+        _host.Invoke(new Action<MachineAlarm>(MachineAlarmReceived), ma);
       }
       else
       {
@@ -444,7 +444,7 @@ namespace SelmeVel
     {
       if (_host.InvokeRequired)
       {
-        _host.Invoke(new Delegate1<MachineRequest>(MachineRequestReceived), req);
+        _host.Invoke(new Action<MachineRequest>(MachineRequestReceived), req);
       }
       else
       {

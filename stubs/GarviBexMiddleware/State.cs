@@ -1,33 +1,32 @@
 // Stand-in for the outside machine middleware, which can't be had (see README.md): it plays the
 // machine's alarms and requests in memory. Only what SelmeVel calls, plus the machine-side calls
 // (RaiseAlarm, RaiseRequest) and the answers the machine received.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using FrameworkMiddleware;
 
 namespace FrameworkMiddleware
 {
-    public delegate void Delegate1<T>(T arg);
-
     /// <summary>A list of handlers that the machine calls; handlers are added with +=.</summary>
     public class RocDelegate<T>
     {
-        private Delegate1<T> _handlers;
+        private Action<T> _handlers;
 
-        public static RocDelegate<T> operator +(RocDelegate<T> rocDelegate, Delegate1<T> handler)
+        public static RocDelegate<T> operator +(RocDelegate<T> rocDelegate, Action<T> handler)
         {
             rocDelegate._handlers += handler;
             return rocDelegate;
         }
 
-        public void SafeDeregisterRocDelegate(Delegate1<T> handler)
+        public void SafeDeregisterRocDelegate(Action<T> handler)
         {
             _handlers -= handler;
         }
 
         internal void Invoke(T arg)
         {
-            Delegate1<T> handlers = _handlers;
+            Action<T> handlers = _handlers;
             if (handlers != null) handlers(arg);
         }
     }
