@@ -89,7 +89,7 @@ namespace SelmeVel
 
 		private void InitializeComponentFix()
 		{
-			imgWarning.Image = (Ppb.Drawing.Image)"SelmeVel.Resources.warning.png";
+			imgWarning.Image = "SelmeVel.Resources.warning.png";
 		}
 		#endregion
 

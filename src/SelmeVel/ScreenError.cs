@@ -112,9 +112,9 @@ namespace SelmeVel
                         case eScreenMode.Inscreen:
                             return -1;
                         case eScreenMode.Alarm:
-                            return (int)Alarm.Id;
+                            return Alarm.Id;
                         case eScreenMode.Request:
-                            return (int)Request.Id;
+                            return Request.Id;
                     }
                 }
                 catch (Exception)
@@ -306,7 +306,7 @@ namespace SelmeVel
         private void FormatToRequest()
         {
             TransparentColor = Color.FromArgb(53, 153, 230);
-            Image = (Ppb.Drawing.Image)"SelmeVel.Resources.messagebox_info.png";
+            Image = "SelmeVel.Resources.messagebox_info.png";
             this.GradientToColor = Color.FromArgb(92, 162, 216);
             this.BackColor = Color.FromArgb(70, 110, 181);
             this.BorderColor = this._buttonColor = Color.FromArgb(71, 121, 189);
@@ -321,7 +321,7 @@ namespace SelmeVel
             {
                 case AlarmSeverity.Info:
                     TransparentColor = Color.FromArgb(53, 153, 230);
-                    Image = (Ppb.Drawing.Image)"SelmeVel.Resources.messagebox_info.png";
+                    Image = "SelmeVel.Resources.messagebox_info.png";
                     this.GradientToColor = Color.FromArgb(92, 162, 216);
                     this.BackColor = Color.FromArgb(70, 110, 181);
                     this.BorderColor = this._buttonColor = Color.FromArgb(71, 121, 189);
@@ -330,7 +330,7 @@ namespace SelmeVel
                     break;
                 case AlarmSeverity.Warning:
                     TransparentColor = Color.FromArgb(230, 170, 53);
-                    Image = (Ppb.Drawing.Image)"SelmeVel.Resources.messagebox_warning.png";
+                    Image = "SelmeVel.Resources.messagebox_warning.png";
                     this.BackColor = Color.FromArgb(239, 94, 36);
                     this.GradientToColor = Color.FromArgb(247, 143, 39);
                     this.BorderColor = this._buttonColor = Color.FromArgb(158, 38, 32);
@@ -341,7 +341,7 @@ namespace SelmeVel
                 case AlarmSeverity.Critical:
                 default:
                     TransparentColor = Color.FromArgb(230, 53, 53);
-                    Image = (Ppb.Drawing.Image)"SelmeVel.Resources.messagebox_critical.png";
+                    Image = "SelmeVel.Resources.messagebox_critical.png";
                     this.GradientToColor = Color.FromArgb(242, 107, 88);
                     this.BackColor = Color.FromArgb(224, 34, 40);
                     this.BorderColor = this._buttonColor = Color.FromArgb(153, 28, 31);

@@ -190,7 +190,7 @@ namespace SelmeVel.Controls
 				valActionValue.FlashInvalid();
 			}
 			else
-				param = (ActionValue)valActionValue.Value;
+				param = valActionValue.Value;
 			HardwareParameter selPar = valCondition.Ctrl.SelectedItem as HardwareParameter;
 			if (selPar != null)
 			{

@@ -44,8 +44,8 @@ namespace SelmeVel.Controls
 
             btnOff.Text = Lang.Text.digitaliotogglelogic_off;
             btnOn.Text = Lang.Text.digitaliotogglelogic_on;
-            btnOff.Image = (Ppb.Drawing.Image)"SelmeVel.Resources.toggle_off.png";
-            btnOn.Image = (Ppb.Drawing.Image)"SelmeVel.Resources.toggle_on.png";
+            btnOff.Image = "SelmeVel.Resources.toggle_off.png";
+            btnOn.Image = "SelmeVel.Resources.toggle_on.png";
         }
 
         void SetOn()

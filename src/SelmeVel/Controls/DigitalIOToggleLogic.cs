@@ -37,7 +37,7 @@ namespace SelmeVel.Controls
 
         private void InitializeComponentFix()
         {
-            btnRepeat.Image = (Ppb.Drawing.Image)"SelmeVel.Resources.repeat.png";
+            btnRepeat.Image = "SelmeVel.Resources.repeat.png";
         }
 
 
@@ -88,9 +88,9 @@ namespace SelmeVel.Controls
 
         private void RefreshView()
         {
-            btnToggle.Image = (Ppb.Drawing.Image)(_sensor.Sensor.Active ?
+            btnToggle.Image = _sensor.Sensor.Active ?
                 "SelmeVel.Resources.toggle_on.png" :
-                "SelmeVel.Resources.toggle_off.png");
+                "SelmeVel.Resources.toggle_off.png";
         }
 
         private void DoRepeat()

@@ -280,7 +280,7 @@ namespace SelmeVel.Controls
                     Executor = act;
 
                     if (_lastKnownSetting.HasActionValue)
-                        Param = (ActionValue)_lastKnownSetting.ActionValue;
+                        Param = _lastKnownSetting.ActionValue;
 
                     _bdEnabled.State = _lastKnownSetting.Enabled;
 
@@ -337,8 +337,8 @@ namespace SelmeVel.Controls
 
         void InitializeComponentFix()
         {
-            btnEdit.Image = (Ppb.Drawing.Image)"SelmeVel.Resources.edit.png";
-            btnRemoveEnabled.Image = (Ppb.Drawing.Image)"SelmeVel.Resources.delete.png";
+            btnEdit.Image = "SelmeVel.Resources.edit.png";
+            btnRemoveEnabled.Image = "SelmeVel.Resources.delete.png";
 
             _bdEnabled.Size = new System.Drawing.Size(20, 20);
             _bdEnabled.Anchor = AnchorStyles.Right;

@@ -83,9 +83,9 @@ namespace SelmeVel.Controls
 
         private void InitializeComponentFix()
         {
-            btnPosA.Image = (Ppb.Drawing.Image)"SelmeVel.Resources.set_param.png";
-            btnPosB.Image = (Ppb.Drawing.Image)"SelmeVel.Resources.set_param.png";
-            btnRepeat.Image = (Ppb.Drawing.Image)"SelmeVel.Resources.repeat.png";
+            btnPosA.Image = "SelmeVel.Resources.set_param.png";
+            btnPosB.Image = "SelmeVel.Resources.set_param.png";
+            btnRepeat.Image = "SelmeVel.Resources.repeat.png";
         }
 
         #region Control
@@ -124,7 +124,7 @@ namespace SelmeVel.Controls
 
         private void RepeatLogic()
         {
-            RunTo((ActionValue)(Motor.Motor.Position == valPosA.Value ? valPosB.Value : valPosA.Value));
+            RunTo(Motor.Motor.Position == valPosA.Value ? valPosB.Value : valPosA.Value);
             btnRepeat.Flash();
         }
 
@@ -205,7 +205,7 @@ namespace SelmeVel.Controls
 
         private void valueSlider_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            RunTo((ActionValue)valueSlider.Value);
+            RunTo(valueSlider.Value);
         }
     }
 }

@@ -67,14 +67,14 @@
 
             private void InitializeComponentFix()
             {
-                btnSetSpeed.Image = (Ppb.Drawing.Image)"SelmeVel.Resources.set_param.png";
+                btnSetSpeed.Image = "SelmeVel.Resources.set_param.png";
             }
 
             private void btnSetSpeed_Click(object sender, EventArgs e)
             {
                 if (valSpeed.Valid && Ppb.math.Between(valSpeed.Value, Motor.Motor.SpeedLimit.Min, Motor.Motor.SpeedLimit.Max))
                 {
-                    SetSpeed((ActionValue)valSpeed.Value);
+                    SetSpeed(valSpeed.Value);
                 }
                 else
                 {

@@ -136,8 +136,8 @@ namespace SelmeVel.Controls {
 
         private void InitializeComponentFix() {
             this.SkinCategory = "hardwarecontroller";
-            this.btnMove.Image = (Ppb.Drawing.Image)"SelmeVel.Resources.move.png";
-            this.btnRemove.Image = (Ppb.Drawing.Image)"SelmeVel.Resources.delete.png";
+            this.btnMove.Image = "SelmeVel.Resources.move.png";
+            this.btnRemove.Image = "SelmeVel.Resources.delete.png";
         }
 
         private void btnMove_MouseDown(object sender, MouseEventArgs e) {
