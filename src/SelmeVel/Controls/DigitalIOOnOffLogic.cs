@@ -33,8 +33,8 @@ namespace SelmeVel.Controls
         {
             _setOn = new HardwareAction(Lang.Text.digitaliotogglelogic_on, "b10f649c-aaa1-40f7-ae2c-c5d82be6513c", SetOn);
             _setOff = new HardwareAction(Lang.Text.digitaliotogglelogic_off, "327503df-c74a-4090-9a4e-253d43cd1c52", SetOff);
-            _setOffForX = new HardwareAction(Lang.Text.hardwarecontrol_set + Lang.Text.digitaliotogglelogic_on + Lang.Text.hardwarecontrol_for + " X ms", "48204d1a-3a22-4605-85ca-bec3252b6908", SetOnForX, new HardwareParameter(Lang.Text.hardwarecontrol_time, "1170277d-38a5-4111-b3b3-5569a04770d2", () => 50, () => 50, () => 20000));
-            _setOnForX = new HardwareAction(Lang.Text.hardwarecontrol_set + Lang.Text.digitaliotogglelogic_off + Lang.Text.hardwarecontrol_for + " X ms", "c56fac0c-13fc-4d0e-b8c9-9f4d3cbd35e9", SetOffForX, new HardwareParameter(Lang.Text.hardwarecontrol_time, "de41592b-e2f1-457b-a66a-31e92321b6ca", () => 50, () => 50, () => 20000));
+            _setOnForX = new HardwareAction(Lang.Text.hardwarecontrol_set + Lang.Text.digitaliotogglelogic_on + Lang.Text.hardwarecontrol_for + " X ms", "48204d1a-3a22-4605-85ca-bec3252b6908", SetOnForX, new HardwareParameter(Lang.Text.hardwarecontrol_time, "1170277d-38a5-4111-b3b3-5569a04770d2", () => 50, () => 50, () => 20000));
+            _setOffForX = new HardwareAction(Lang.Text.hardwarecontrol_set + Lang.Text.digitaliotogglelogic_off + Lang.Text.hardwarecontrol_for + " X ms", "c56fac0c-13fc-4d0e-b8c9-9f4d3cbd35e9", SetOffForX, new HardwareParameter(Lang.Text.hardwarecontrol_time, "de41592b-e2f1-457b-a66a-31e92321b6ca", () => 50, () => 50, () => 20000));
         }
 
         private void InitializeComponentFix()
@@ -94,8 +94,8 @@ namespace SelmeVel.Controls
                     yield return ha;
                 yield return _setOn;
                 yield return _setOff;
-                yield return _setOnForX;
                 yield return _setOffForX;
+                yield return _setOnForX;
             }
         }
 
