@@ -341,8 +341,7 @@ namespace SelmeVel
 		{
 			get
 			{
-				var controlers = from x in this.Controls.Cast<Control>() where x is bController select x as bController;
-				return controlers;
+				return from x in this.Controls.Cast<Control>() where x is bController select x as bController;
 			}
 		}
 		public bool EditMode

@@ -177,17 +177,17 @@ namespace SelmeVel
       _tbMultiple.ToobarOrientation = Orientation.Vertical;
       _tbMultiple.AutoPlace = true;
 
-      FromatToolbarButton(
+      FormatToolbarButton(
         btnError,
         "SelmeVel.Resources.messagebox_critical32.png",
         Color.FromArgb(242, 107, 88));
 
-      FromatToolbarButton(
+      FormatToolbarButton(
         btnWarning,
         "SelmeVel.Resources.messagebox_warning32.png",
         Color.FromArgb(247, 143, 39));
 
-      FromatToolbarButton(
+      FormatToolbarButton(
         btnInfo,
         "SelmeVel.Resources.messagebox_info32.png",
         Color.FromArgb(92, 162, 216));
@@ -402,7 +402,7 @@ namespace SelmeVel
       RestoreLayers();
     }
 
-    private void FromatToolbarButton(pButton b, Ppb.Drawing.Image img, Color c)
+    private void FormatToolbarButton(pButton b, Ppb.Drawing.Image img, Color c)
     {
       b.Size = new Size(100, 40);
       b.Image = img;
@@ -782,11 +782,11 @@ namespace SelmeVel
 
     public void Clear()
     {
-      List<ScreenErrorWrapper> proposal = _screens.Where(x => !x.Visible).ToList();
+      List<ScreenErrorWrapper> hiddenScreens = _screens.Where(x => !x.Visible).ToList();
 
-      foreach (ScreenErrorWrapper wder in proposal)
+      foreach (ScreenErrorWrapper hiddenScreen in hiddenScreens)
       {
-        DestroyScreenError(wder);
+        DestroyScreenError(hiddenScreen);
       }
 
       RefreshOrder();

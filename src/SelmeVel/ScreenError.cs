@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Ppb;
 using Ppb.Controls;
 using Ppb.Drawing;
-using ch = System.Drawing.Color;
 using GarviBexMiddleware.GarviBex;
 using System.Resources;
 using SelmeVel.Lang;
@@ -71,7 +70,7 @@ namespace SelmeVel
         private string _title;
         private Ppb.Drawing.Image _image;
         private Color _transparentColor;
-        private Color _buttonColor = ch.Red;
+        private Color _buttonColor = Color.Red;
         private string _untranslated = "";
         private eScreenMode _screenMode;
         private MachineAlarm _alarm;
@@ -228,14 +227,14 @@ namespace SelmeVel
                 imgInfo.Image = bitmap;
         }
 
-        private Bitmap GetRequestBitmap(MachineRequest _request)
+        private Bitmap GetRequestBitmap(MachineRequest request)
         {
             return (Bitmap)RequestRes.GetObject("i" + this.Request.Id);
         }
 
-        private Bitmap GetErrorBitmap(MachineAlarm _alarm)
+        private Bitmap GetErrorBitmap(MachineAlarm alarm)
         {
-            return (Bitmap)ErrorRes.GetObject("i" + _alarm.AlarmHandlerId);
+            return (Bitmap)ErrorRes.GetObject("i" + alarm.AlarmHandlerId);
         }
 
         private void FillLang()
@@ -364,36 +363,36 @@ namespace SelmeVel
 
         private void AddButton(MessageBoxResult r)
         {
-            pButton ok = new pButton();
-            ok.BackColor = this.BackColor;
-            ok.Height = pnlButtons.Height;
-            ok.Width = 100;
-            ok.Font = new System.Drawing.Font("Arial Unicode MS", 12F, FontStyle.Regular);
-            ok.ForeColor = ch.White;
-            ok.Tag = r;
-            ok.TabIndex = this._tabIndexButtons++;
+            pButton button = new pButton();
+            button.BackColor = this.BackColor;
+            button.Height = pnlButtons.Height;
+            button.Width = 100;
+            button.Font = new System.Drawing.Font("Arial Unicode MS", 12F, FontStyle.Regular);
+            button.ForeColor = Color.White;
+            button.Tag = r;
+            button.TabIndex = this._tabIndexButtons++;
             switch (r)
             {
                 case MessageBoxResult.Ok:
-                    ok.Text = Lang.Text.bOk;
+                    button.Text = Lang.Text.bOk;
                     break;
                 case MessageBoxResult.Cancel:
-                    ok.Text = Lang.Text.bCancel;
+                    button.Text = Lang.Text.bCancel;
                     break;
                 case MessageBoxResult.Yes:
-                    ok.Text = Lang.Text.bYes;
+                    button.Text = Lang.Text.bYes;
                     break;
                 case MessageBoxResult.No:
-                    ok.Text = Lang.Text.bNo;
+                    button.Text = Lang.Text.bNo;
                     break;
                 case MessageBoxResult.Abort:
-                    ok.Text = Lang.Text.bAbort;
+                    button.Text = Lang.Text.bAbort;
                     break;
                 case MessageBoxResult.Retry:
-                    ok.Text = Lang.Text.bRetry;
+                    button.Text = Lang.Text.bRetry;
                     break;
                 case MessageBoxResult.Continue:
-                    ok.Text = Lang.Text.bContinue;
+                    button.Text = Lang.Text.bContinue;
                     break;
                 default:
                     break;
@@ -401,20 +400,20 @@ namespace SelmeVel
 
             if (pnlButtons.Controls.Count > 0)
             {
-                int minide = pnlButtons.Width;
-                foreach (Control cdi in pnlButtons.Controls)
+                int minLeft = pnlButtons.Width;
+                foreach (Control control in pnlButtons.Controls)
                 {
-                    if (cdi.Left < minide)
-                        minide = cdi.Left;
+                    if (control.Left < minLeft)
+                        minLeft = control.Left;
                 }
-                ok.Left = minide - ok.Width - 10;
+                button.Left = minLeft - button.Width - 10;
             }
             else
-                ok.Left = pnlButtons.Width - ok.Width - 20;
+                button.Left = pnlButtons.Width - button.Width - 20;
             
 
-            ok.Click += new EventHandler(ResponseButton_Click);
-            pnlButtons.Controls.Add(ok);
+            button.Click += new EventHandler(ResponseButton_Click);
+            pnlButtons.Controls.Add(button);
 
 
         }

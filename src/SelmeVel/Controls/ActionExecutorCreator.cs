@@ -12,7 +12,7 @@ namespace SelmeVel.Controls
 	public partial class ActionExecutorCreator : pPanel, Ppb.Controls.pDropDown.IDropDownController 
 	{
 		public Action<HardwareActionExecutor> ActionOk { get; set; }
-		private HardwareControlPanel _controller;
+		private HardwareControlPanel _controlPanel;
 		private bController _owner;
 		HardwareActionExecutor _editMe;
 
@@ -61,18 +61,16 @@ namespace SelmeVel.Controls
 		public ActionExecutorCreator(HardwareControlPanel controlPanel, bController owner)
 			: this()
 		{
-			_controller = controlPanel;
+			_controlPanel = controlPanel;
 			_owner = owner;
 			RefreshActions(owner as IHardwareActionProvider);
 			FillAvailableSources(controlPanel);
 		}
 		private void FillAvailableSources(HardwareControlPanel controlPanel)
 		{
-			bController result;
 			foreach (Control item in controlPanel.Controls)
 			{
-				result = item as bController;
-				valSources.Ctrl.Items.Add(result);
+				valSources.Ctrl.Items.Add(item as bController);
 			}
 		}
 		void valAction_SelectedValueChanged(object sender, EventArgs e)
@@ -84,8 +82,8 @@ namespace SelmeVel.Controls
 		}
 		void valCondition_SelectedValueChanged(object sender, EventArgs e)
 		{
-			HardwareParameter selAction = valCondition.Ctrl.SelectedItem as HardwareParameter;
-			valConditionValue.Enabled = cboValueOperator.Enabled = selAction != null;
+			HardwareParameter selParameter = valCondition.Ctrl.SelectedItem as HardwareParameter;
+			valConditionValue.Enabled = cboValueOperator.Enabled = selParameter != null;
 		}
 		void RefreshComparers()
 		{

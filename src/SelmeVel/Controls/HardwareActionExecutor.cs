@@ -258,10 +258,9 @@ namespace SelmeVel.Controls
                          select x).First();
                 try
                 {
-                    var l = (from x in ((IHardwareEventProvider)c).HardwareEvents
-                             where x.StrongName == _lastKnownSetting.EventStrongName
-                             select x).First();
-                    Listner = l;
+                    Listner = (from x in ((IHardwareEventProvider)c).HardwareEvents
+                               where x.StrongName == _lastKnownSetting.EventStrongName
+                               select x).First();
 
                     if (_lastKnownSetting.ComparerPresent)
                     {
@@ -274,10 +273,9 @@ namespace SelmeVel.Controls
                         Checker = new HardwareConditionChecker(p, comp, _lastKnownSetting.ComparerValue);
                     }
 
-                    var act = (from x in ((IHardwareActionProvider)_owner).HardwareActions
-                               where x.StrongName == _lastKnownSetting.ActionStrongName
-                               select x).First();
-                    Executor = act;
+                    Executor = (from x in ((IHardwareActionProvider)_owner).HardwareActions
+                                where x.StrongName == _lastKnownSetting.ActionStrongName
+                                select x).First();
 
                     if (_lastKnownSetting.HasActionValue)
                         Param = _lastKnownSetting.ActionValue;
@@ -306,26 +304,26 @@ namespace SelmeVel.Controls
 
         HardwareActionExecutorSettings GetSerializedSetting()
         {
-            HardwareActionExecutorSettings HardwareActionExecutor = new HardwareActionExecutorSettings();
+            HardwareActionExecutorSettings setting = new HardwareActionExecutorSettings();
 
             //General
-            HardwareActionExecutor.Enabled = _bdEnabled.State;
-            HardwareActionExecutor.ActionStrongName = _executor.StrongName;
-            HardwareActionExecutor.ActionValue = _param == null ? 0 : _param.Value;
-            HardwareActionExecutor.HasActionValue = _param != null;
+            setting.Enabled = _bdEnabled.State;
+            setting.ActionStrongName = _executor.StrongName;
+            setting.ActionValue = _param == null ? 0 : _param.Value;
+            setting.HasActionValue = _param != null;
 
             if (_checker != null)
             {
-                HardwareActionExecutor.ComparerPresent = true;
-                HardwareActionExecutor.Comparer = _checker.Comparer.CompareText;
-                HardwareActionExecutor.ComparerParameterStrongName = _checker.Parameter.StrongName;
-                HardwareActionExecutor.ComparerValue = _checker.Value;
+                setting.ComparerPresent = true;
+                setting.Comparer = _checker.Comparer.CompareText;
+                setting.ComparerParameterStrongName = _checker.Parameter.StrongName;
+                setting.ComparerValue = _checker.Value;
             }
 
             //Listner
-            HardwareActionExecutor.EventStrongName = _listner.StrongName;
-            HardwareActionExecutor.Path = _listner.Owner.Path;
-            return HardwareActionExecutor;
+            setting.EventStrongName = _listner.StrongName;
+            setting.Path = _listner.Owner.Path;
+            return setting;
         }
 
         public void Remove()
@@ -477,8 +475,8 @@ namespace SelmeVel.Controls
             else
             {
                 string txt = _lastKnownSetting.Path;
-                var matcheDot = txt.LastIndexOf('.');
-                txt = txt.Substring(matcheDot + 1);
+                var lastDot = txt.LastIndexOf('.');
+                txt = txt.Substring(lastDot + 1);
 
                 txt = Lang.Text.hardwarecontrol_noLinkTo.FormatWith(txt);
 
@@ -517,11 +515,11 @@ namespace SelmeVel.Controls
 
         void btnEdit_Click(object sender, EventArgs e)
         {
-            var parent = new cDropDown(btnEdit, new ActionExecutorCreator(this)
+            var dropDown = new cDropDown(btnEdit, new ActionExecutorCreator(this)
             {
                 ActionOk = ((x) => { }),
             });
-            parent.Show();
+            dropDown.Show();
         }
 
         internal void RefreshValues(HardwareEvent hardwareEvent, HardwareAction hardwareAction, HardwareConditionChecker checker, ActionValue actionvalueparam)

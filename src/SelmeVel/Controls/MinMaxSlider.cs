@@ -54,7 +54,7 @@ namespace SelmeVel.Controls
 
         private void RefreshPercentWithValue()
         {
-            _percentValue = Range == 0 ? 0 : ((decimal)Value - Min) / (Range) * 100;
+            _percentValue = Range == 0 ? 0 : ((decimal)Value - Min) / Range * 100;
         }
 
         #region PROPERTIES

@@ -13,7 +13,7 @@ namespace SelmeVel.Controls
 		public IHardwareManager RocObj { get; private set; }
 		public bLogic(bController owner, IHardwareManager hardwaremanager)
 		{
-			this.RocObj = hardwaremanager; ;
+			this.RocObj = hardwaremanager;
 			this.Owner = owner;
 			this.SkinKey = "controllerChild";
 			
