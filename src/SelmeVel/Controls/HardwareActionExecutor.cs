@@ -291,14 +291,14 @@ namespace SelmeVel.Controls
             }
             catch
             {
-                _owner.ControlPanel.ControlAdded += new Ppb.Controls.ControlEventHandler(ControlPanel_ControlAdded);
+                _owner.ControlPanel.ControlAdded += new ControlEventHandler(ControlPanel_ControlAdded);
                 return;
             }
         }
 
-        void ControlPanel_ControlAdded(object sender, Ppb.Controls.ControlEventArgs e)
+        void ControlPanel_ControlAdded(object sender, ControlEventArgs e)
         {
-            _owner.ControlPanel.ControlAdded -= new Ppb.Controls.ControlEventHandler(ControlPanel_ControlAdded);
+            _owner.ControlPanel.ControlAdded -= new ControlEventHandler(ControlPanel_ControlAdded);
             InitializeSetting();
         }
 
@@ -363,19 +363,19 @@ namespace SelmeVel.Controls
         void InitializeActionExecutor()
         {
             _listner.Raised += new EventHandler(_event_Raised);
-            _owner.ControlPanel.ControlRemoved += new Ppb.Controls.ControlEventHandler(ControlPanel_ControlRemoved);
+            _owner.ControlPanel.ControlRemoved += new ControlEventHandler(ControlPanel_ControlRemoved);
             _lastKnownSetting = GetSerializedSetting();
             Active = true;
         }
 
-        void ControlPanel_ControlRemoved(object sender, Ppb.Controls.ControlEventArgs e)
+        void ControlPanel_ControlRemoved(object sender, ControlEventArgs e)
         {
             var b = (e.Control as bController);
 
             if (b == _listner.Owner)
             {
                 CleanUp();
-                _owner.ControlPanel.ControlAdded += new Ppb.Controls.ControlEventHandler(ControlPanel_ControlAdded);
+                _owner.ControlPanel.ControlAdded += new ControlEventHandler(ControlPanel_ControlAdded);
                 Active = false;
                 return;
             }
@@ -386,8 +386,8 @@ namespace SelmeVel.Controls
             if(_listner != null)
                 _listner.Raised -= new EventHandler(_event_Raised);
 
-            _owner.ControlPanel.ControlRemoved -= new Ppb.Controls.ControlEventHandler(ControlPanel_ControlRemoved);
-            _owner.ControlPanel.ControlAdded -= new Ppb.Controls.ControlEventHandler(ControlPanel_ControlAdded);
+            _owner.ControlPanel.ControlRemoved -= new ControlEventHandler(ControlPanel_ControlRemoved);
+            _owner.ControlPanel.ControlAdded -= new ControlEventHandler(ControlPanel_ControlAdded);
 
             _listner = null;
             _param = null;

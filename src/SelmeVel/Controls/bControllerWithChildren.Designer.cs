@@ -55,7 +55,7 @@ namespace SelmeVel.Controls {
             this.pnlChildren.Name = "pnlChildren";
             this.pnlChildren.Size = new System.Drawing.Size(300, 0);
             this.pnlChildren.TabIndex = 2;
-            this.pnlChildren.ControlAdded += new Ppb.Controls.ControlEventHandler(this.pnlContent_Changed);
+            this.pnlChildren.ControlAdded += new System.Windows.Forms.ControlEventHandler(this.pnlContent_Changed);
             // 
             // pnlActions
             // 
@@ -65,8 +65,8 @@ namespace SelmeVel.Controls {
             this.pnlActions.Name = "pnlActions";
             this.pnlActions.Size = new System.Drawing.Size(300, 0);
             this.pnlActions.TabIndex = 3;
-            this.pnlActions.ControlAdded += new Ppb.Controls.ControlEventHandler(this.pnlContent_Changed);
-            this.pnlActions.ControlRemoved += new Ppb.Controls.ControlEventHandler(this.pnlContent_Changed);
+            this.pnlActions.ControlAdded += new System.Windows.Forms.ControlEventHandler(this.pnlContent_Changed);
+            this.pnlActions.ControlRemoved += new System.Windows.Forms.ControlEventHandler(this.pnlContent_Changed);
             // 
             // bControllerWithChildren
             // 

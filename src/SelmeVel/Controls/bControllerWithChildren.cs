@@ -40,7 +40,7 @@ namespace SelmeVel.Controls {
 
         #region Layout
 
-        private void pnlContent_Changed(object sender, Ppb.Controls.ControlEventArgs e) {
+        private void pnlContent_Changed(object sender, ControlEventArgs e) {
             RefreshLayout();
         }
 

@@ -7,16 +7,6 @@ using System.Windows.Forms;
 
 namespace Ppb.Controls
 {
-    public delegate void ControlEventHandler(object sender, ControlEventArgs e);
-
-    public class ControlEventArgs : System.Windows.Forms.ControlEventArgs
-    {
-        public ControlEventArgs(Control control)
-            : base(control)
-        {
-        }
-    }
-
     namespace Skinning
     {
         /// <summary>Marks a property that a skin may set.</summary>
@@ -48,21 +38,7 @@ namespace Ppb.Controls
             set { base.DoubleBuffered = value; }
         }
 
-        public new event ControlEventHandler ControlAdded;
-        public new event ControlEventHandler ControlRemoved;
         public event EventHandler AnimationFinished;
-
-        protected override void OnControlAdded(System.Windows.Forms.ControlEventArgs e)
-        {
-            base.OnControlAdded(e);
-            if (ControlAdded != null) ControlAdded(this, new ControlEventArgs(e.Control));
-        }
-
-        protected override void OnControlRemoved(System.Windows.Forms.ControlEventArgs e)
-        {
-            base.OnControlRemoved(e);
-            if (ControlRemoved != null) ControlRemoved(this, new ControlEventArgs(e.Control));
-        }
 
         protected override void OnPaintBackground(PaintEventArgs e)
         {
