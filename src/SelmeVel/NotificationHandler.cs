@@ -280,15 +280,15 @@ namespace SelmeVel
           pnlBackHiddenPanel.Left = hidden_x;
         }
 
-        var cscurrent = _screens.Where(x => x.Visible).ToList();
-        for (int i = 0; i < cscurrent.Count; i++)
+        var visibleScreens = _screens.Where(x => x.Visible).ToList();
+        for (int i = 0; i < visibleScreens.Count; i++)
         {
-          if (i == cscurrent.Count - 1)
+          if (i == visibleScreens.Count - 1)
           {
-            cscurrent[i].Animated = true;
+            visibleScreens[i].Animated = true;
           }
 
-          cscurrent[i].Visible = false; //hide all windows like pressing the button
+          visibleScreens[i].Visible = false; //hide all windows like pressing the button
         }
       }
       else
