@@ -195,9 +195,9 @@ namespace SelmeVel
 			{
 				foreach (LayoutItem itm in layout.Items)
 				{
+					bController bcon = null;
 					try
 					{
-						bController bcon = null;
 						switch (itm.ItemType)
 						{
 
@@ -230,6 +230,8 @@ namespace SelmeVel
 					catch (Exception excp)
 					{
 						log.WarnException("Failed to load layoutitem " + itm.Path, excp);
+						if (bcon != null)
+							bcon.Dispose();
 					}
 				}
 			}

@@ -259,6 +259,11 @@ namespace SelmeVel
             btnClearAll.Left = should_be_left;
           }
         }
+        else
+        {
+          btnClearAll.Enabled = false;
+          btnClearAll.Left = _host.Width; //hide
+        }
       }
       else
       {
@@ -334,7 +339,9 @@ namespace SelmeVel
       }
       else
       {
-        FindSingleToForeground(x => x.Screen.ScreenMode == ScreenError.eScreenMode.Request);
+        FindSingleToForeground(x =>
+          x.Screen.ScreenMode == ScreenError.eScreenMode.Alarm && x.Screen.Alarm.Severity == AlarmSeverity.Info
+          || x.Screen.ScreenMode == ScreenError.eScreenMode.Request);
       }
     }
 
@@ -648,6 +655,7 @@ namespace SelmeVel
             switch (se.Screen.Alarm.Severity)
             {
               case AlarmSeverity.Info:
+                ++countInfos;
                 break;
               case AlarmSeverity.Warning:
                 ++countWarnings;
@@ -851,10 +859,15 @@ namespace SelmeVel
 
     public void Dispose()
     {
+      Clean(false);
       _host.Controls.Remove(_tbMultiple);
       _host.Controls.Remove(btnClearAll);
+      _host.Controls.Remove(btnHideAll);
+      _host.Controls.Remove(pnlBackHiddenPanel);
       _tbMultiple.Dispose();
       btnClearAll.Dispose();
+      btnHideAll.Dispose();
+      pnlBackHiddenPanel.Dispose();
     }
 
     public event EventHandler MachineError;

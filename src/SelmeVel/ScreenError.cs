@@ -561,6 +561,7 @@ namespace SelmeVel
                 ImageAttributes imageAttributes = new ImageAttributes();
                 imageAttributes.SetColorKey(TransparentColor, TransparentColor);
                 Image.Draw(g, new Rectangle(20, 20, Image.Width, Image.Height));
+                imageAttributes.Dispose();
             }
         }
 

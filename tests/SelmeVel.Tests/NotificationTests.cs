@@ -75,6 +75,34 @@ namespace SelmeVel.Tests
                 Assert.Equal(request, machine.RequestResponses.Single(x => x.Result == MessageBoxResult.Yes).Index);
                 Assert.Empty(Shown(host));
                 Assert.Equal(1, clears);
+
+                handler.Dispose();
+                machine.RaiseAlarm(new MachineAlarm() { Id = 102, AlarmHandlerId = 7 });
+                Assert.Empty(Shown(host));
+                Assert.DoesNotContain(Ui.Get<Control>(handler, "btnHideAll"), host.Controls.Cast<Control>());
+            }
+        }
+
+        [Fact]
+        public void ASingleInfoAlarmIsCountedPickedAndItsClearButtonGoesWhenTheMachineClearsIt()
+        {
+            var machine = new StateManager();
+            int alarm = machine.RaiseAlarm(new MachineAlarm() { Id = 3, AlarmHandlerId = 1, Severity = AlarmSeverity.Info });
+            using (var host = new Form() { ClientSize = new Size(1280, 800) })
+            {
+                host.Show();
+                var handler = new NotificationHandler(machine, host, new Texts(), new Texts()) { ShowClearButton = true };
+                Assert.Equal("1", Ui.Get<pButton>(handler, "btnInfo").Text);
+
+                Ui.Click(Ui.Get<Control>(handler, "btnHideAll"));
+                Ui.Click(Ui.Get<Control>(handler, "btnInfo"));
+                Assert.Single(Shown(host));
+
+                var clearAll = Ui.Get<pButton>(handler, "btnClearAll");
+                Assert.True(clearAll.Enabled);
+                machine.ResponseToError(new AlarmResponse(alarm, MessageBoxResult.Ok));
+                Assert.False(clearAll.Enabled);
+                Assert.Equal(host.Width, clearAll.Left);
             }
         }
 
