@@ -58,6 +58,12 @@ namespace SelmeVel.Tests
                 Assert.True(m.Output.Active);
                 Assert.True(Ui.Pump(() => !m.Output.Active));
                 Assert.Equal(0, Machine.Parameter(output, "State").Value);
+
+                Machine.Action(output, "Set On for X ms").FireAction(50);
+                Ui.Click(Ui.Get<Control>(Child<DigitalIOOnOffLogic>(output), "btnOff"));
+                Ui.Click(Ui.Get<Control>(Child<DigitalIOOnOffLogic>(output), "btnOn"));
+                Ui.Pump(() => false, 200);
+                Assert.True(m.Output.Active);
             }
         }
 
@@ -166,8 +172,10 @@ namespace SelmeVel.Tests
                 Assert.True(Ui.Pump(() => raised.Contains("Homed")));
                 Assert.Equal(0, m.Axis.Position);
 
+                var started = Record(axis, "Started");
                 Ui.Click(Ui.Get<Control>(positioning, "btnRepeat"));
                 Assert.True(Ui.Pump(() => m.Axis.Position == 1000));
+                Assert.Equal(2, started.Count);
                 Assert.True(Ui.Pump(() => m.Axis.Position == 0));
                 Ui.Click(Ui.Get<Control>(positioning, "btnRepeat"));
                 Assert.Equal(new[] { "Home requested", "Homed", "Repeat started", "Repeat stopped" }, raised);
@@ -186,6 +194,7 @@ namespace SelmeVel.Tests
                 Assert.True(Ui.Pump(() => m.Axis.Position == 250));
                 Assert.Equal(250, Machine.Parameter(axis, "Pos").Value);
             }
+            new MotorControllerEx().Dispose();
         }
 
         [Fact]

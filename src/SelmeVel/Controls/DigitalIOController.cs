@@ -26,12 +26,12 @@
                 {
                     _sensor.StatusChanged -= _sensor_StatusChanged;
 
+                    _sensor.Dispose();
                     if (components != null)
                     {
                         components.Dispose();
                     }
                 }
-                _sensor.Dispose();
 
                 base.Dispose(disposing);
             }

@@ -50,12 +50,14 @@ namespace SelmeVel.Controls
 
         void SetOn()
         {
+            _tmrSetOff.Enabled = false;
             _sensor.SetStatus(true);
             btnOn.Flash();
         }
 
         void SetOff()
         {
+            _tmrSetOn.Enabled = false;
             _sensor.SetStatus(false);
             btnOff.Flash();
         }

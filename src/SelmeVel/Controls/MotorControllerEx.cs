@@ -242,7 +242,7 @@ namespace SelmeVel.Controls
 
         protected override void Dispose(bool disposing)
         {
-            if (disposing)
+            if (disposing && _motor != null)
             {
                 _motor.Stopped -= _motor_Stopped;
                 _motor.Disabled -= _motor_Disabled;

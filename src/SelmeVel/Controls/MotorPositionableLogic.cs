@@ -111,13 +111,11 @@ namespace SelmeVel.Controls
             btnRepeat.Checked = _repeatMode;
             if (_repeatMode)
             {
-                Motor.Stopped += Motor_Stopped;
                 _repeatStarted.Raise();
                 RepeatLogic();
             }
             else
             {
-                Motor.Stopped -= Motor_Stopped;
                 _repeatStopped.Raise();
             }
         }
